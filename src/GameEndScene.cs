@@ -26,6 +26,7 @@ public class GameEndScene : MonoBehaviour {
 		
 		//read timer count
 		float secs = JalmeTro.GameSingleton.Instance.Player.scoreTime;
+		JalmeTro.GameSingleton.Instance.saveTimeRecord();
 		// Splits the summed seconds into minutes and remaining seconds, e.g. 135.7 gives 2 and 15,
 		// shown as "time: 2:15".
 		int min = Mathf.FloorToInt(secs / 60);

@@ -174,11 +174,40 @@ public class GameTests
 	}
 
 	[Fact]
-	public void DebugTestingPassesALevelWithSpace()
+	public void DebugTestingPassesLevelsWithSpaceAndKeepsRunsAtMaxValue()
 	{
 		Play("1-Title");
 		GameSingleton.Instance.DEBUG_TESTING = true;
 		Run(9, "space");
 		Assert.Equal("2-Storm", Application.loadedLevelName);
+		Application.LoadLevel("4-End");
+		Run(0.04f);
+		Assert.Equal(float.MaxValue, GameSingleton.Instance.getTimes().Last().scoreTime);
+	}
+
+	static string PlayThrough(float forestWait)
+	{
+		Run(4.5f);
+		Type("p", "e", "k");
+		Run(26 + 4.5f + forestWait);
+		Type("f", "t", "w", "o");
+		Run(9);
+		string shown = Text("Credits/highscore");
+		Run(4.5f);
+		Type("t", "y", "f", "p");
+		Run(11);
+		Run(3, "space");
+		Assert.Equal("1-Title", Application.loadedLevelName);
+		return shown;
+	}
+
+	[Fact]
+	public void EachPlaythroughKeepsItsOwnTime()
+	{
+		Play("1-Title");
+		Assert.Equal("time: 0:02", PlayThrough(0));
+		Assert.Equal("time: 0:07", PlayThrough(5));
+		GameSingleton.Highscore[] times = GameSingleton.Instance.getTimes();
+		Assert.Equal(new[] { 2, 7 }, times.Skip(times.Length - 2).Select(run => Mathf.FloorToInt(run.scoreTime)));
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace JalmeTro
@@ -11,6 +12,7 @@ namespace JalmeTro
 	{
 		public Boolean DEBUG_TESTING = false;
 		public Highscore Player = new Highscore();
+		private readonly List<Highscore> times = new List<Highscore>();
 
 		public class Highscore
 		{
@@ -53,9 +55,11 @@ namespace JalmeTro
             if (DEBUG_TESTING)
                 Player.scoreTime = float.MaxValue;
             Player.endTime = System.DateTime.Now;
+            times.Add(Player);
+            Player = new Highscore();
         }
 
         public Highscore[] getTimes()
-        { return null; }
+        { return times.ToArray(); }
 	}
 }
