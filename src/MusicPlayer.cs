@@ -12,11 +12,16 @@ public sealed class MusicPlayer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Persists across scene loads; each later Awake replaces the instance, and nothing here
-	/// removes duplicates.
+	/// Persists across scene loads; a player that wakes while another persists removes its own
+	/// object, so the first goes on playing and stays the instance.
 	/// </summary>
 	void Awake()
 	{
+		if(instance != null)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		instance = this;
 		DontDestroyOnLoad(gameObject);
 	}

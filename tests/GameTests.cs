@@ -210,4 +210,19 @@ public class GameTests
 		GameSingleton.Highscore[] times = GameSingleton.Instance.getTimes();
 		Assert.Equal(new[] { 2, 7 }, times.Skip(times.Length - 2).Select(run => Mathf.FloorToInt(run.scoreTime)));
 	}
+
+	[Fact]
+	public void GameOverKeepsTheOneMusicPlayer()
+	{
+		Play("1-Title");
+		Run(1);
+		MusicPlayer player = MusicPlayer.Instance;
+		Application.LoadLevel("0-GameOver");
+		Run(11);
+		Assert.Equal("1-Title", Application.loadedLevelName);
+		Assert.Same(player, MusicPlayer.Instance);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<MusicPlayer>());
+		Assert.True(player.audio.isPlaying);
+		Assert.Equal("title", player.audio.clip.name);
+	}
 }
