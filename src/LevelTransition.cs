@@ -106,7 +106,9 @@ public class LevelTransition : MonoBehaviour {
 		
 		if(isFading)
 		{
-			// Exact comparisons hold because OnGUI clamps alpha to 0 and 1.
+			fadeColor.a += fadeDir * fadeSpeed * Time.deltaTime;
+			fadeColor.a = Mathf.Clamp01(fadeColor.a);
+			// Exact comparisons hold because alpha is clamped to 0 and 1 just above.
 			if(fadeColor.a == 0 && fadeDir == -1)
 			{
 				isFading = false;
@@ -122,10 +124,6 @@ public class LevelTransition : MonoBehaviour {
 	{
 		if(isFading || fadeColor.a > 0)
 		{
-			// Alpha advances in OnGUI, which can run more than once a frame, so fades go faster
-			// than fadeSpeed alone; at 0.4 per call a full fade takes at least 2.5 s.
-			fadeColor.a += fadeDir * fadeSpeed * Time.deltaTime;
-			fadeColor.a = Mathf.Clamp01(fadeColor.a);
 			GUI.color = fadeColor;
 			GUI.depth = drawDepth;
 			GUI.DrawTexture(new Rect(0,0, Screen.width, Screen.height), fadeTexture);
