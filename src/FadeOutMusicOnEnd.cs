@@ -9,7 +9,10 @@ public class FadeOutMusicOnEnd : MonoBehaviour {
 		// object and a MusicManager in the scene.
 		wk.SentenceCompleted += delegate() {
 			print ("test");
-			StartCoroutine(FindObjectOfType<MusicManager>().FadeOut());
+			// Ends a fade in still running, so the two fades don't pull the volume opposite ways.
+			MusicManager musicManager = FindObjectOfType<MusicManager>();
+			musicManager.StopAllCoroutines();
+			StartCoroutine(musicManager.FadeOut());
 		};
 	}
 	
